@@ -132,7 +132,7 @@ namespace COVID_19_Analysis_Android
                     await Task.Run(() => { InitPrefectureNameDateNHK(); });
                     Prog.Progress = (int)(Prog.Max * 0.4);
 
-                    Data[Ntype[JPN]].Prefecture = new Prefecture[Data[Ntype[JPN]].PrefectureName.Length];
+                    Data[Ntype[FileType]].Prefecture = new Prefecture[Data[Ntype[FileType]].PrefectureName.Length];
                     await Task.Run(() => { InitPrefectureNHK(); });
                     Prog.Progress = (int)(Prog.Max * 0.9);
                     break;
@@ -282,6 +282,14 @@ namespace COVID_19_Analysis_Android
                 case "MHLW":
                     URL = "https://covid19.mhlw.go.jp/public/opendata/newly_confirmed_cases_daily.csv";
                     break;
+            }
+
+            // 設定 COVID_19_DATA_URL があれば、URL のスキームとホストをその値に置き換える
+            string DataUrl = System.Environment.GetEnvironmentVariable("COVID_19_DATA_URL");
+            if (!string.IsNullOrEmpty(DataUrl))
+            {
+                URL = DataUrl.TrimEnd('/') + new Uri(URL).AbsolutePath;
+                URL2 = URL2 == "" ? "" : DataUrl.TrimEnd('/') + new Uri(URL2).AbsolutePath;
             }
 
             string PATH = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
