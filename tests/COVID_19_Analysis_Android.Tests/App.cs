@@ -15,7 +15,7 @@ namespace COVID_19_Analysis_Android.Tests
     /// </summary>
     public sealed class App
     {
-        readonly Instrumentation Host = new Instrumentation();
+        readonly Instrumentation Host;
 
         public App()
         {
@@ -25,6 +25,7 @@ namespace COVID_19_Analysis_Android.Tests
             while (!Directory.Exists(Path.Combine(www, "stubs", "www")))
                 www = Path.GetDirectoryName(www.TrimEnd('/'));
             Environment.SetEnvironmentVariable("COVID_19_DATA_URL", new Uri(Path.Combine(www, "stubs", "www")).AbsoluteUri);
+            Host = new Instrumentation();
             Host.StartActivitySync(new Intent(null, typeof(MainActivity)));
         }
 
@@ -62,5 +63,9 @@ namespace COVID_19_Analysis_Android.Tests
         }
 
         public string Row(string name) => Rows().Single(r => r.StartsWith(name + " | "));
+
+        public string[] Names() => Rows().Select(r => r.Split(" | ")[0]).ToArray();
+
+        public void Type(int editText, string text) => Do(() => View<EditText>(editText).Text = text);
     }
 }
