@@ -1,4 +1,5 @@
 // スタンドイン: Syncfusion（有償のため手に入らない）のライセンス登録と SfChart。
+// ライセンス登録はどのキーも拒否する（有効なキーはない）。拒否しても本物と同じくグラフは作られる。
 // 描画はしない。グラフは渡された軸と系列を持つだけで、端末のスタンドインがそれを表示する。
 using System.Collections.Generic;
 using Android.Graphics;
@@ -8,9 +9,10 @@ namespace Syncfusion.Licensing
 {
     public static class SyncfusionLicenseProvider
     {
-        // キーを受け取るだけ。検証も許可もしない
+        // どのキーも拒否し、logcat のように標準エラーへ 1 行書く
         public static void RegisterLicense(string licenseKey)
         {
+            System.Console.Error.WriteLine("E/Syncfusion: The license key is not valid.");
         }
     }
 }
