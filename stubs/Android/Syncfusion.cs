@@ -12,7 +12,7 @@ namespace Syncfusion.Licensing
         // どのキーも拒否し、logcat のように標準エラーへ 1 行書く
         public static void RegisterLicense(string licenseKey)
         {
-            System.Console.Error.WriteLine("E/Syncfusion: The license key is not valid.");
+            Android.Util.Log.Error("Syncfusion", "The license key is not valid.");
         }
     }
 }
