@@ -94,6 +94,7 @@ namespace COVID_19_Analysis_Android
 
             string FileType = GetFileType();
             Data[Ntype[FileType]] = new Data();
+            FlagGetData[Ntype[FileType]] = false;
 
             ClearTextComment();
             ClearTextSummary(FileType);
@@ -111,7 +112,16 @@ namespace COVID_19_Analysis_Android
 
             Prog.Progress = (int)(Prog.Max * 0.05);
 
-            await Task.Run(() => { ReadFileInformationWeb(FileType, sender, e); });
+            try
+            {
+                await Task.Run(() => { ReadFileInformationWeb(FileType, sender, e); });
+            }
+            catch (Exception f)
+            {
+                FindViewById<TextView>(Resource.Id.CommentText).Text = f.Message;
+                btnGet.Enabled = true;
+                return;
+            }
             Prog.Progress = (int)(Prog.Max * 0.35);
 
 
@@ -352,9 +362,9 @@ namespace COVID_19_Analysis_Android
                     }
                 }
             }
-            catch (Exception f)
+            catch (Exception)
             {
-                FindViewById<TextView>(Resource.Id.CommentText).Text = f.Message;
+                throw;
             }
             Headerhogehoge = HeaderRaw.Split(',');
             Header = new List<string>();
@@ -395,9 +405,9 @@ namespace COVID_19_Analysis_Android
                         }
                     }
                 }
-                catch (System.Exception f)
+                catch (System.Exception)
                 {
-                    FindViewById<TextView>(Resource.Id.CommentText).Text = f.Message;
+                    throw;
                 }
 
                 Headerhogehoge2 = HeaderRaw2.Split(',');
@@ -1239,7 +1249,7 @@ namespace COVID_19_Analysis_Android
                     if ((diffday == days) && (NumberOfInfectedPeopleDaily[i] - AccelerationOfInfected[i] != 0))
                     {
                         AccelerationOfInfected[i] = diffnum;
-                        IncreaseSpeedOfInfected[i] = (double)NumberOfInfectedPeopleDaily[i] / ((double)NumberOfInfectedPeopleDaily[i] - (double)AccelerationOfInfected[i]);
+                        IncreaseSpeedOfInfected[i] = (NumberOfInfectedPeopleDaily[i] - AccelerationOfInfected[i] == 0) ? 0 : (double)NumberOfInfectedPeopleDaily[i] / ((double)NumberOfInfectedPeopleDaily[i] - (double)AccelerationOfInfected[i]);
                     }
                 }
             }
@@ -1302,7 +1312,7 @@ namespace COVID_19_Analysis_Android
                     if ((diffday == days) && (NumberOfInfectedPeople[i] - AccelerationOfInfected[i] != 0))
                     {
                         AccelerationOfInfected[i] = diffnum;
-                        IncreaseSpeedOfInfected[i] = (double)NumberOfInfectedPeople[i] / ((double)NumberOfInfectedPeople[i] - (double)AccelerationOfInfected[i]);
+                        IncreaseSpeedOfInfected[i] = (NumberOfInfectedPeople[i] - AccelerationOfInfected[i] == 0) ? 0 : (double)NumberOfInfectedPeople[i] / ((double)NumberOfInfectedPeople[i] - (double)AccelerationOfInfected[i]);
                     }
                 }
             }
@@ -1440,7 +1450,7 @@ namespace COVID_19_Analysis_Android
                         QualifyNumber = int.Parse(QualifyNumberText.Text);
                     }
                 }
-                catch (OverflowException f)
+                catch (Exception f)
                 {
                     FindViewById<TextView>(Resource.Id.CommentText).Text = f.Message;
                     return;

@@ -8,6 +8,9 @@ using Android.Views;
 using Android.Widget;
 using COVID_19_Analysis_Android;
 
+// 設定 COVID_19_DATA_URL をテストごとに変えるので、並べて走らせない
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace COVID_19_Analysis_Android.Tests
 {
     /// <summary>

@@ -63,6 +63,11 @@ namespace COVID_19_Analysis_Android.Tests
             app.Click(Resource.Id.ButtonSort);
             Assert.Equal(Assert.Throws<OverflowException>(() => int.Parse("99999999999")).Message, app.Text(Resource.Id.CommentText));
             Assert.Equal(new[] { "ALL", "Tokyo", "Osaka" }, app.Names());
+
+            app.Type(Resource.Id.QualifyNumberText, "abc");
+            app.Click(Resource.Id.ButtonSort);
+            Assert.Equal(Assert.Throws<FormatException>(() => int.Parse("abc")).Message, app.Text(Resource.Id.CommentText));
+            Assert.Equal(new[] { "ALL", "Tokyo", "Osaka" }, app.Names());
         }
 
         [Fact]
@@ -108,6 +113,15 @@ namespace COVID_19_Analysis_Android.Tests
 
             app.Click(Resource.Id.JapanRadioButton);
             Assert.Equal("131 [人]", app.Text(Resource.Id.TextView_InfectedTotal));
+            Assert.Equal(4, app.Rows().Length);
+
+            // 取り直しの途中で切り替えて戻っても、まだないデータは描かない
+            app.Do(() =>
+            {
+                app.View<Button>(Resource.Id.ButtonGet).PerformClick();
+                app.View<RadioButton>(Resource.Id.WorldRadioButton).PerformClick();
+                app.View<RadioButton>(Resource.Id.JapanRadioButton).PerformClick();
+            });
             Assert.Equal(4, app.Rows().Length);
         }
 
