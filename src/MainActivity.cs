@@ -512,11 +512,11 @@ namespace COVID_19_Analysis_Android
             Data[Ntype[FileType]].DateList = new DateTime[Data[Ntype[FileType]].Header.Length - 4];
             for (int i = 0; i < Data[Ntype[FileType]].DateList.Length; i++)
             {
-                string[] dt_hogehoge = Data[Ntype[FileType]].Header[i + 4].Split('/');
-                int dt_hogehoge_mon = int.Parse(dt_hogehoge[0]);
-                int dt_hogehoge_day = int.Parse(dt_hogehoge[1]);
-                int dt_hogehoge_yr = int.Parse(dt_hogehoge[2]) + 2000;
-                DateTime hogedt = new DateTime(dt_hogehoge_yr, dt_hogehoge_mon, dt_hogehoge_day);
+                string[] DateBefore = Data[Ntype[FileType]].Header[i + 4].Split('/');
+                int DateMonth = int.Parse(DateBefore[0]);
+                int DateDay = int.Parse(DateBefore[1]);
+                int DateYear = int.Parse(DateBefore[2]) + 2000;
+                DateTime hogedt = new DateTime(DateYear, DateMonth, DateDay);
                 Data[Ntype[FileType]].DateList[i] = hogedt;
             }
 
@@ -540,10 +540,10 @@ namespace COVID_19_Analysis_Android
                 string PrefectureName = RealDataline[Array.IndexOf(Data[Ntype[FileType]].Header, "都道府県名")];
 
                 string[] DateBefore = RealDataline[Array.IndexOf(Data[Ntype[FileType]].Header, "日付")].Split('/');
-                int dt_hogehoge_mon = int.Parse(DateBefore[1]);
-                int dt_hogehoge_day = int.Parse(DateBefore[2]);
-                int dt_hogehoge_yr = int.Parse(DateBefore[0]);
-                DateTime Date = new DateTime(dt_hogehoge_yr, dt_hogehoge_mon, dt_hogehoge_day);
+                int DateMonth = int.Parse(DateBefore[1]);
+                int DateDay = int.Parse(DateBefore[2]);
+                int DateYear = int.Parse(DateBefore[0]);
+                DateTime Date = new DateTime(DateYear, DateMonth, DateDay);
 
                 if (_PrefectureName.Contains(PrefectureName) == false)
                     _PrefectureName.Add(PrefectureName);
@@ -555,10 +555,10 @@ namespace COVID_19_Analysis_Android
             {
                 string[] RealDataline = Data[Ntype[FileType]].RealDataPart2[i].Split(',');
                 string[] DateBefore = RealDataline[Array.IndexOf(Data[Ntype[FileType]].Header2, "日付")].Split('/');
-                int dt_hogehoge_mon = int.Parse(DateBefore[1]);
-                int dt_hogehoge_day = int.Parse(DateBefore[2]);
-                int dt_hogehoge_yr = int.Parse(DateBefore[0]);
-                DateTime Date = new DateTime(dt_hogehoge_yr, dt_hogehoge_mon, dt_hogehoge_day);
+                int DateMonth = int.Parse(DateBefore[1]);
+                int DateDay = int.Parse(DateBefore[2]);
+                int DateYear = int.Parse(DateBefore[0]);
+                DateTime Date = new DateTime(DateYear, DateMonth, DateDay);
 
                 if (_DateList.Contains(Date) == false)
                     _DateList.Add(Date);
@@ -601,10 +601,10 @@ namespace COVID_19_Analysis_Android
 
                 string[] _Date = RealDataline[Array.IndexOf(Data[Ntype[FileType]].Header, "Date")].Split('/');
 
-                int dt_hogehoge_yr = int.Parse(_Date[0]);
-                int dt_hogehoge_mon = int.Parse(_Date[1]);
-                int dt_hogehoge_day = int.Parse(_Date[2]);
-                DateTime Date = new DateTime(dt_hogehoge_yr, dt_hogehoge_mon, dt_hogehoge_day);
+                int DateYear = int.Parse(_Date[0]);
+                int DateMonth = int.Parse(_Date[1]);
+                int DateDay = int.Parse(_Date[2]);
+                DateTime Date = new DateTime(DateYear, DateMonth, DateDay);
                 _DateList.Add(Date);
             }
             Data[Ntype[FileType]].DateList = _DateList.ToArray();
@@ -860,10 +860,10 @@ namespace COVID_19_Analysis_Android
                 int PCRCountByDate = int.Parse(RealDataline[Array.IndexOf(Data[Ntype[FileType]].Header, "各地の感染者数_1日ごとの発表数")]);
 
                 string[] DateBefore = RealDataline[Array.IndexOf(Data[Ntype[FileType]].Header, "日付")].Split('/');
-                int dt_hogehoge_mon = int.Parse(DateBefore[1]);
-                int dt_hogehoge_day = int.Parse(DateBefore[2]);
-                int dt_hogehoge_yr = int.Parse(DateBefore[0]);
-                DateTime Date = new DateTime(dt_hogehoge_yr, dt_hogehoge_mon, dt_hogehoge_day);
+                int DateMonth = int.Parse(DateBefore[1]);
+                int DateDay = int.Parse(DateBefore[2]);
+                int DateYear = int.Parse(DateBefore[0]);
+                DateTime Date = new DateTime(DateYear, DateMonth, DateDay);
 
                 int n2 = Array.IndexOf(Data[Ntype[FileType]].DateList, Date);
                 int n3 = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, State);
@@ -1067,10 +1067,10 @@ namespace COVID_19_Analysis_Android
                     int PCRCountByDate = int.Parse(RealDataline[Array.IndexOf(Data[Ntype[FileType]].Header2, "国内の感染者数_1日ごとの発表数")]);
 
                     string[] DateBefore = RealDataline[Array.IndexOf(Data[Ntype[FileType]].Header2, "日付")].Split('/');
-                    int dt_hogehoge_mon = int.Parse(DateBefore[1]);
-                    int dt_hogehoge_day = int.Parse(DateBefore[2]);
-                    int dt_hogehoge_yr = int.Parse(DateBefore[0]);
-                    DateTime Date = new DateTime(dt_hogehoge_yr, dt_hogehoge_mon, dt_hogehoge_day);
+                    int DateMonth = int.Parse(DateBefore[1]);
+                    int DateDay = int.Parse(DateBefore[2]);
+                    int DateYear = int.Parse(DateBefore[0]);
+                    DateTime Date = new DateTime(DateYear, DateMonth, DateDay);
 
                     int n2 = Array.IndexOf(Data[Ntype[FileType]].DateList, Date);
                     NumberOfInfectedPeopleDailyPre3[n2] = PCRCountByDate;
@@ -1114,10 +1114,10 @@ namespace COVID_19_Analysis_Android
                 NumberOfInfectedPeopleDailyPre4[0] = NumberOfInfectedPeopleDailyPre3[0];
                 for (int i = 1; i < Data[Ntype[FileType]].DateList.Length; i++)
                 {
-                    int hogege = NumberOfInfectedPeopleDailyPre3[i] - NumberOfInfectedPeopleDailyPre3[i - 1];
-                    if (hogege > 0)
+                    int diff = NumberOfInfectedPeopleDailyPre3[i] - NumberOfInfectedPeopleDailyPre3[i - 1];
+                    if (diff > 0)
                     {
-                        NumberOfInfectedPeopleDailyPre4[i] = hogege;
+                        NumberOfInfectedPeopleDailyPre4[i] = diff;
                     }
                 }
 
@@ -1210,23 +1210,23 @@ namespace COVID_19_Analysis_Android
             string Name = Data[Ntype[FileType]].PrefectureName[m];
             string UrlName = "";
             int[] NumberOfDaysElapsedFromFirst = new int[Data[Ntype[FileType]].DateList.Length];
-            int[] NumberOfInfectedPeopleDaily = new int[Data[Ntype[FileType]].DateList.Length];
+            int[] NumberOfInfectedPeople = new int[Data[Ntype[FileType]].DateList.Length];
             double[] IncreaseSpeedOfInfected = new double[Data[Ntype[FileType]].DateList.Length];
             double[] AccelerationOfInfected = new double[Data[Ntype[FileType]].DateList.Length];
             DateTime StartDate = new DateTime(2050, 1, 1);
-            NumberOfInfectedPeopleDaily[0] = NumberOfInfectedPeopleDailyPre[0];
+            NumberOfInfectedPeople[0] = NumberOfInfectedPeopleDailyPre[0];
             for (int i = 1; i < Data[Ntype[FileType]].DateList.Length; i++)
             {
-                NumberOfInfectedPeopleDaily[i] = NumberOfInfectedPeopleDaily[i - 1] + NumberOfInfectedPeopleDailyPre[i];
+                NumberOfInfectedPeople[i] = NumberOfInfectedPeople[i - 1] + NumberOfInfectedPeopleDailyPre[i];
             }
             for (int i = 0; i < Data[Ntype[FileType]].DateList.Length - 1; i++)
             {
-                if (NumberOfInfectedPeopleDaily[0] > 0)
+                if (NumberOfInfectedPeople[0] > 0)
                 {
                     StartDate = Data[Ntype[FileType]].DateList[0];
                     break;
                 }
-                if ((NumberOfInfectedPeopleDaily[i] == 0) && (NumberOfInfectedPeopleDaily[(i + 1)] != 0))
+                if ((NumberOfInfectedPeople[i] == 0) && (NumberOfInfectedPeople[(i + 1)] != 0))
                 {
                     StartDate = Data[Ntype[FileType]].DateList[(i + 1)];
                     break;
@@ -1245,16 +1245,16 @@ namespace COVID_19_Analysis_Android
                 for (int i = days; i < Data[Ntype[FileType]].DateList.Length; i++)
                 {
                     double diffday = (Data[Ntype[FileType]].DateList[i] - Data[Ntype[FileType]].DateList[i - days]).TotalDays;
-                    double diffnum = NumberOfInfectedPeopleDaily[i] - NumberOfInfectedPeopleDaily[i - days];
-                    if ((diffday == days) && (NumberOfInfectedPeopleDaily[i] - AccelerationOfInfected[i] != 0))
+                    double diffnum = NumberOfInfectedPeople[i] - NumberOfInfectedPeople[i - days];
+                    if ((diffday == days) && (NumberOfInfectedPeople[i] - AccelerationOfInfected[i] != 0))
                     {
                         AccelerationOfInfected[i] = diffnum;
-                        IncreaseSpeedOfInfected[i] = (NumberOfInfectedPeopleDaily[i] - AccelerationOfInfected[i] == 0) ? 0 : (double)NumberOfInfectedPeopleDaily[i] / ((double)NumberOfInfectedPeopleDaily[i] - (double)AccelerationOfInfected[i]);
+                        IncreaseSpeedOfInfected[i] = (NumberOfInfectedPeople[i] - AccelerationOfInfected[i] == 0) ? 0 : (double)NumberOfInfectedPeople[i] / ((double)NumberOfInfectedPeople[i] - (double)AccelerationOfInfected[i]);
                     }
                 }
             }
 
-            Data[Ntype[FileType]].Prefecture[m] = new Prefecture(Name, UrlName, NumberOfDaysElapsedFromFirst, NumberOfInfectedPeopleDaily, NumberOfInfectedPeopleDailyPre, AccelerationOfInfected, IncreaseSpeedOfInfected);
+            Data[Ntype[FileType]].Prefecture[m] = new Prefecture(Name, UrlName, NumberOfDaysElapsedFromFirst, NumberOfInfectedPeople, NumberOfInfectedPeopleDailyPre, AccelerationOfInfected, IncreaseSpeedOfInfected);
         }
 
         private void CalcPrefectureJHU(int[] NumberOfInfectedPeople, int m)
@@ -1458,13 +1458,13 @@ namespace COVID_19_Analysis_Android
                 List<string> RemoveName = new List<string>();
                 for (int j = 0; j < PrefectureName_OutOrder.Count; j++)
                 {
-                    string b3 = PrefectureName_OutOrder[j];
-                    int n3 = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, b3);
+                    string PrefectureName = PrefectureName_OutOrder[j];
+                    int n3 = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, PrefectureName);
                     int Temp_Value2 = Data[Ntype[FileType]].Prefecture[n3].NumberOfInfectedPeople[n1];
 
                     if (Temp_Value2 < QualifyNumber)
                     {
-                        RemoveName.Add(b3);
+                        RemoveName.Add(PrefectureName);
                     }
                 }
                 PrefectureName_OutOrder.RemoveAll(RemoveName.Contains);
@@ -1512,13 +1512,13 @@ namespace COVID_19_Analysis_Android
             }
 
             Data[Ntype[FileType]].OutputOrder = PrefectureName_OutOrder.ToArray();
-            int[] hugahuga = new int[Data[Ntype[FileType]].OutputOrder.Length];
+            int[] OutputOrderNumber = new int[Data[Ntype[FileType]].OutputOrder.Length];
             for (int j = 0; j < Data[Ntype[FileType]].OutputOrder.Length; j++)
             {
                 string hogemoge = Data[Ntype[FileType]].OutputOrder[j];
-                hugahuga[j] = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, hogemoge);
+                OutputOrderNumber[j] = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, hogemoge);
             }
-            Data[Ntype[FileType]].OutputOrderNumber = hugahuga;
+            Data[Ntype[FileType]].OutputOrderNumber = OutputOrderNumber;
         }
 
         private void SetTextView(string FileType)
