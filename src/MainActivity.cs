@@ -245,9 +245,7 @@ namespace COVID_19_Analysis_Android
                 int NumberOfInfectedPeople_Max = NumberOfInfectedPeople.Max();
                 int NumberOfDaysElapsedFromFirst_Max = NumberOfDaysElapsedFromFirst.Max();
 
-                int n1 = Data[Ntype[FileType]].DateList.Length;
-                int n2 = n1 - 1;
-                string Date = Data[Ntype[FileType]].DateList[n2].ToShortDateString();
+                string Date = Data[Ntype[FileType]].DateList[Data[Ntype[FileType]].DateList.Length - 1].ToShortDateString();
 
                 var intent = new Intent(this, typeof(SubActivity));
 
@@ -302,7 +300,6 @@ namespace COVID_19_Analysis_Android
                 URL2 = URL2 == "" ? "" : DataUrl.TrimEnd('/') + new Uri(URL2).AbsolutePath;
             }
 
-            string PATH = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
             Data[Ntype[FileType]].FileExtension = Path.GetExtension(URL);
 
             WebClient wc = new WebClient();
@@ -311,7 +308,6 @@ namespace COVID_19_Analysis_Android
 
             List<string> realdata = new List<string>();
             string HeaderRaw = "";
-            string[] Headerhogehoge;
             List<string> Header;
 
             try
@@ -366,9 +362,8 @@ namespace COVID_19_Analysis_Android
             {
                 throw;
             }
-            Headerhogehoge = HeaderRaw.Split(',');
             Header = new List<string>();
-            Header.AddRange(Headerhogehoge);
+            Header.AddRange(HeaderRaw.Split(','));
 
             for (int i = 0; i < Header.Count; i++)
             {
@@ -390,7 +385,6 @@ namespace COVID_19_Analysis_Android
                 st = wc.OpenRead(URL2);
                 List<string> realdata2 = new List<string>();
                 string HeaderRaw2 = "";
-                string[] Headerhogehoge2;
                 List<string> Header2;
 
                 try
@@ -410,9 +404,8 @@ namespace COVID_19_Analysis_Android
                     throw;
                 }
 
-                Headerhogehoge2 = HeaderRaw2.Split(',');
                 Header2 = new List<string>();
-                Header2.AddRange(Headerhogehoge2);
+                Header2.AddRange(HeaderRaw2.Split(','));
 
                 for (int i = 0; i < Header2.Count; i++)
                 {
@@ -516,8 +509,7 @@ namespace COVID_19_Analysis_Android
                 int DateMonth = int.Parse(DateBefore[0]);
                 int DateDay = int.Parse(DateBefore[1]);
                 int DateYear = int.Parse(DateBefore[2]) + 2000;
-                DateTime hogedt = new DateTime(DateYear, DateMonth, DateDay);
-                Data[Ntype[FileType]].DateList[i] = hogedt;
+                Data[Ntype[FileType]].DateList[i] = new DateTime(DateYear, DateMonth, DateDay);
             }
 
             Data[Ntype[FileType]].NumberOfDaysElapsedOrigin = new int[Data[Ntype[FileType]].DateList.Length];
@@ -623,7 +615,6 @@ namespace COVID_19_Analysis_Android
             string FileType = "JAG";
             int[,] NumberOfInfectedPeopleDailyPre = new int[Data[Ntype[FileType]].PrefectureName.Length, Data[Ntype[FileType]].DateList.Length];
 
-            DateTime StartDate = Data[Ntype[FileType]].DateList[0];
             for (int i = 0; i < Data[Ntype[FileType]].Person.Length; i++)
             {
                 string State = Data[Ntype[FileType]].Person[i].ConsultationPrefectures;
@@ -1249,7 +1240,7 @@ namespace COVID_19_Analysis_Android
                     if ((diffday == days) && (NumberOfInfectedPeople[i] - AccelerationOfInfected[i] != 0))
                     {
                         AccelerationOfInfected[i] = diffnum;
-                        IncreaseSpeedOfInfected[i] = (NumberOfInfectedPeople[i] - AccelerationOfInfected[i] == 0) ? 0 : (double)NumberOfInfectedPeople[i] / ((double)NumberOfInfectedPeople[i] - (double)AccelerationOfInfected[i]);
+                        IncreaseSpeedOfInfected[i] = (NumberOfInfectedPeople[i] - AccelerationOfInfected[i] == 0) ? 0 : NumberOfInfectedPeople[i] / (NumberOfInfectedPeople[i] - AccelerationOfInfected[i]);
                     }
                 }
             }
@@ -1312,7 +1303,7 @@ namespace COVID_19_Analysis_Android
                     if ((diffday == days) && (NumberOfInfectedPeople[i] - AccelerationOfInfected[i] != 0))
                     {
                         AccelerationOfInfected[i] = diffnum;
-                        IncreaseSpeedOfInfected[i] = (NumberOfInfectedPeople[i] - AccelerationOfInfected[i] == 0) ? 0 : (double)NumberOfInfectedPeople[i] / ((double)NumberOfInfectedPeople[i] - (double)AccelerationOfInfected[i]);
+                        IncreaseSpeedOfInfected[i] = (NumberOfInfectedPeople[i] - AccelerationOfInfected[i] == 0) ? 0 : NumberOfInfectedPeople[i] / (NumberOfInfectedPeople[i] - AccelerationOfInfected[i]);
                     }
                 }
             }
@@ -1359,14 +1350,14 @@ namespace COVID_19_Analysis_Android
                     for (int j = 0; j < Data[Ntype[FileType]].Prefecture.Length; j++)
                     {
                         Temp_Name[j] = Data[Ntype[FileType]].Prefecture[j].Name;
-                        Temp_Value[j] = (int)Data[Ntype[FileType]].Prefecture[j].NumberOfInfectedPeopleDaily[n1];
+                        Temp_Value[j] = Data[Ntype[FileType]].Prefecture[j].NumberOfInfectedPeopleDaily[n1];
                     }
                     break;
                 case "前回の新規感染者数":
                     for (int j = 0; j < Data[Ntype[FileType]].Prefecture.Length; j++)
                     {
                         Temp_Name[j] = Data[Ntype[FileType]].Prefecture[j].Name;
-                        Temp_Value[j] = (int)Data[Ntype[FileType]].Prefecture[j].NumberOfInfectedPeopleDaily[n2];
+                        Temp_Value[j] = Data[Ntype[FileType]].Prefecture[j].NumberOfInfectedPeopleDaily[n2];
                     }
                     break;
                 case "名前":
@@ -1418,8 +1409,7 @@ namespace COVID_19_Analysis_Android
                 }
                 for (int j = 0; j < Data[Ntype[FileType]].Prefecture.Length; j++)
                 {
-                    string hogemoge = Temp_Name[j];
-                    PrefectureName_OutOrder.Add(hogemoge);
+                    PrefectureName_OutOrder.Add(Temp_Name[j]);
                 }
             }
             else if (spinnerText == "名前")
@@ -1431,8 +1421,7 @@ namespace COVID_19_Analysis_Android
                 }
                 for (int j = 0; j < Data[Ntype[FileType]].Prefecture.Length; j++)
                 {
-                    string hogemoge = Temp_Name[j];
-                    PrefectureName_OutOrder.Add(hogemoge);
+                    PrefectureName_OutOrder.Add(Temp_Name[j]);
                 }
             }
             FindViewById<TextView>(Resource.Id.CommentText).Text = "";
@@ -1515,8 +1504,7 @@ namespace COVID_19_Analysis_Android
             int[] OutputOrderNumber = new int[Data[Ntype[FileType]].OutputOrder.Length];
             for (int j = 0; j < Data[Ntype[FileType]].OutputOrder.Length; j++)
             {
-                string hogemoge = Data[Ntype[FileType]].OutputOrder[j];
-                OutputOrderNumber[j] = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, hogemoge);
+                OutputOrderNumber[j] = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, Data[Ntype[FileType]].OutputOrder[j]);
             }
             Data[Ntype[FileType]].OutputOrderNumber = OutputOrderNumber;
         }
@@ -1527,7 +1515,6 @@ namespace COVID_19_Analysis_Android
 
             TextView TextView_CenterDate = FindViewById<TextView>(Resource.Id.TextView_CenterDate);
             TextView TextView_InfectedTotal = FindViewById<TextView>(Resource.Id.TextView_InfectedTotal);
-            TextView ListViewSelect = FindViewById<TextView>(Resource.Id.ListViewSelect);
 
             string PrefName = "";
             switch (FileType)
@@ -1568,9 +1555,7 @@ namespace COVID_19_Analysis_Android
             RadioGroup _radioGroup = (RadioGroup)FindViewById(Resource.Id.SourceRadioGroup);
             int id = _radioGroup.CheckedRadioButtonId;
             RadioButton _radioButton = (RadioButton)FindViewById(id);
-            string _item = _radioButton.Text.ToString();
-
-            string FileType = _item;
+            string FileType = _radioButton.Text;
 
             if (FileType == "Japan")
             {
