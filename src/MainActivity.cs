@@ -310,57 +310,50 @@ namespace COVID_19_Analysis_Android
             string HeaderRaw = "";
             List<string> Header;
 
-            try
+            using (StreamReader rr = new StreamReader(st, Encoding.GetEncoding("Shift_JIS")))
             {
-                using (StreamReader rr = new StreamReader(st, Encoding.GetEncoding("Shift_JIS")))
+                switch (FileType)
                 {
-                    switch (FileType)
-                    {
-                        case "JAG":
-                            HeaderRaw = rr.ReadLine();
-                            while (!rr.EndOfStream)
+                    case "JAG":
+                        HeaderRaw = rr.ReadLine();
+                        while (!rr.EndOfStream)
+                        {
+                            string RealDataline = rr.ReadLine();
+                            string[] Row = RealDataline.Split(',');
+                            if ((Row[0] != "") && (int.TryParse(Row[0], out int res)))
                             {
-                                string RealDataline = rr.ReadLine();
-                                string[] Row = RealDataline.Split(',');
-                                if ((Row[0] != "") && (int.TryParse(Row[0], out int res)))
-                                {
-                                    realdata.Add(RealDataline);
-                                }
+                                realdata.Add(RealDataline);
                             }
-                            break;
+                        }
+                        break;
 
-                        case "JHU":
-                            HeaderRaw = rr.ReadLine();
-                            while (!rr.EndOfStream)
-                            {
-                                string Realdataline = rr.ReadLine();
-                                realdata.Add(Realdataline);
-                            }
-                            break;
+                    case "JHU":
+                        HeaderRaw = rr.ReadLine();
+                        while (!rr.EndOfStream)
+                        {
+                            string Realdataline = rr.ReadLine();
+                            realdata.Add(Realdataline);
+                        }
+                        break;
 
-                        case "NHK":
-                            HeaderRaw = rr.ReadLine();
-                            while (!rr.EndOfStream)
-                            {
-                                string Realdataline = rr.ReadLine();
-                                realdata.Add(Realdataline);
-                            }
-                            break;
+                    case "NHK":
+                        HeaderRaw = rr.ReadLine();
+                        while (!rr.EndOfStream)
+                        {
+                            string Realdataline = rr.ReadLine();
+                            realdata.Add(Realdataline);
+                        }
+                        break;
 
-                        case "MHLW":
-                            HeaderRaw = rr.ReadLine();
-                            while (!rr.EndOfStream)
-                            {
-                                string Realdataline = rr.ReadLine();
-                                realdata.Add(Realdataline);
-                            }
-                            break;
-                    }
+                    case "MHLW":
+                        HeaderRaw = rr.ReadLine();
+                        while (!rr.EndOfStream)
+                        {
+                            string Realdataline = rr.ReadLine();
+                            realdata.Add(Realdataline);
+                        }
+                        break;
                 }
-            }
-            catch (Exception)
-            {
-                throw;
             }
             Header = new List<string>();
             Header.AddRange(HeaderRaw.Split(','));
@@ -387,21 +380,14 @@ namespace COVID_19_Analysis_Android
                 string HeaderRaw2 = "";
                 List<string> Header2;
 
-                try
+                using (StreamReader rr = new StreamReader(st, Encoding.GetEncoding("Shift_JIS")))
                 {
-                    using (StreamReader rr = new StreamReader(st, Encoding.GetEncoding("Shift_JIS")))
+                    HeaderRaw2 = rr.ReadLine();
+                    while (!rr.EndOfStream)
                     {
-                        HeaderRaw2 = rr.ReadLine();
-                        while (!rr.EndOfStream)
-                        {
-                            string Realdataline = rr.ReadLine();
-                            realdata2.Add(Realdataline);
-                        }
+                        string Realdataline = rr.ReadLine();
+                        realdata2.Add(Realdataline);
                     }
-                }
-                catch (System.Exception)
-                {
-                    throw;
                 }
 
                 Header2 = new List<string>();
