@@ -1185,11 +1185,11 @@ namespace COVID_19_Analysis_Android
         private void CalcPrefectureJAGandNHKandMHLW(string FileType, int[] NumberOfInfectedPeopleDailyPre, int m)
         {
             string Name = Data[Ntype[FileType]].PrefectureName[m];
-            string UrlName = "";
+            string NameSub = "";
             int[] NumberOfDaysElapsedFromFirst = new int[Data[Ntype[FileType]].DateList.Length];
             int[] NumberOfInfectedPeople = new int[Data[Ntype[FileType]].DateList.Length];
+            double[] IncreaseSpeedOfInfectedByTotal = new double[Data[Ntype[FileType]].DateList.Length];
             double[] IncreaseSpeedOfInfected = new double[Data[Ntype[FileType]].DateList.Length];
-            double[] AccelerationOfInfected = new double[Data[Ntype[FileType]].DateList.Length];
             DateTime StartDate = new DateTime(2050, 1, 1);
             NumberOfInfectedPeople[0] = NumberOfInfectedPeopleDailyPre[0];
             for (int i = 1; i < Data[Ntype[FileType]].DateList.Length; i++)
@@ -1223,26 +1223,26 @@ namespace COVID_19_Analysis_Android
                 {
                     double diffday = (Data[Ntype[FileType]].DateList[i] - Data[Ntype[FileType]].DateList[i - days]).TotalDays;
                     double diffnum = NumberOfInfectedPeople[i] - NumberOfInfectedPeople[i - days];
-                    if ((diffday == days) && (NumberOfInfectedPeople[i] - AccelerationOfInfected[i] != 0))
+                    if ((diffday == days) && (NumberOfInfectedPeople[i] - IncreaseSpeedOfInfected[i] != 0))
                     {
-                        AccelerationOfInfected[i] = diffnum;
-                        IncreaseSpeedOfInfected[i] = (NumberOfInfectedPeople[i] - AccelerationOfInfected[i] == 0) ? 0 : NumberOfInfectedPeople[i] / (NumberOfInfectedPeople[i] - AccelerationOfInfected[i]);
+                        IncreaseSpeedOfInfected[i] = diffnum;
+                        IncreaseSpeedOfInfectedByTotal[i] = (NumberOfInfectedPeople[i] - IncreaseSpeedOfInfected[i] == 0) ? 0 : NumberOfInfectedPeople[i] / (NumberOfInfectedPeople[i] - IncreaseSpeedOfInfected[i]);
                     }
                 }
             }
 
-            Data[Ntype[FileType]].Prefecture[m] = new Prefecture(Name, UrlName, NumberOfDaysElapsedFromFirst, NumberOfInfectedPeople, NumberOfInfectedPeopleDailyPre, AccelerationOfInfected, IncreaseSpeedOfInfected);
+            Data[Ntype[FileType]].Prefecture[m] = new Prefecture(Name, NameSub, NumberOfDaysElapsedFromFirst, NumberOfInfectedPeople, NumberOfInfectedPeopleDailyPre, IncreaseSpeedOfInfected, IncreaseSpeedOfInfectedByTotal);
         }
 
         private void CalcPrefectureJHU(int[] NumberOfInfectedPeople, int m)
         {
             string FileType = "JHU";
             string Name = Data[Ntype[FileType]].PrefectureName[m];
-            string UrlName = "";
+            string NameSub = "";
             int[] NumberOfDaysElapsedFromFirst = new int[Data[Ntype[FileType]].DateList.Length];
             int[] NumberOfInfectedPeopleDailyPre = new int[Data[Ntype[FileType]].DateList.Length];
-            double[] AccelerationOfInfected = new double[Data[Ntype[FileType]].DateList.Length];
             double[] IncreaseSpeedOfInfected = new double[Data[Ntype[FileType]].DateList.Length];
+            double[] IncreaseSpeedOfInfectedByTotal = new double[Data[Ntype[FileType]].DateList.Length];
             DateTime StartDate = new DateTime(2050, 1, 1);
 
             //NumberOfInfectedPeopleDaily
@@ -1286,14 +1286,14 @@ namespace COVID_19_Analysis_Android
                 {
                     double diffday = (Data[Ntype[FileType]].DateList[i] - Data[Ntype[FileType]].DateList[i - days]).TotalDays;
                     double diffnum = NumberOfInfectedPeople[i] - NumberOfInfectedPeople[i - days];
-                    if ((diffday == days) && (NumberOfInfectedPeople[i] - AccelerationOfInfected[i] != 0))
+                    if ((diffday == days) && (NumberOfInfectedPeople[i] - IncreaseSpeedOfInfected[i] != 0))
                     {
-                        AccelerationOfInfected[i] = diffnum;
-                        IncreaseSpeedOfInfected[i] = (NumberOfInfectedPeople[i] - AccelerationOfInfected[i] == 0) ? 0 : NumberOfInfectedPeople[i] / (NumberOfInfectedPeople[i] - AccelerationOfInfected[i]);
+                        IncreaseSpeedOfInfected[i] = diffnum;
+                        IncreaseSpeedOfInfectedByTotal[i] = (NumberOfInfectedPeople[i] - IncreaseSpeedOfInfected[i] == 0) ? 0 : NumberOfInfectedPeople[i] / (NumberOfInfectedPeople[i] - IncreaseSpeedOfInfected[i]);
                     }
                 }
             }
-            Data[Ntype[FileType]].Prefecture[m] = new Prefecture(Name, UrlName, NumberOfDaysElapsedFromFirst, NumberOfInfectedPeople, NumberOfInfectedPeopleDailyPre, AccelerationOfInfected, IncreaseSpeedOfInfected);
+            Data[Ntype[FileType]].Prefecture[m] = new Prefecture(Name, NameSub, NumberOfDaysElapsedFromFirst, NumberOfInfectedPeople, NumberOfInfectedPeopleDailyPre, IncreaseSpeedOfInfected, IncreaseSpeedOfInfectedByTotal);
         }
 
         private void SetOutputNumber(string FileType)
