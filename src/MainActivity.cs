@@ -235,11 +235,11 @@ namespace COVID_19_Analysis_Android
             }
             else
             {
-                int n = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, PrefectureName);
+                int PrefectureIndex = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, PrefectureName);
 
-                int[] NumberOfDaysElapsedFromFirst = (int[])Data[Ntype[FileType]].Prefecture[n].NumberOfDaysElapsedFromFirst.Clone();
-                int[] NumberOfInfectedPeople = (int[])Data[Ntype[FileType]].Prefecture[n].NumberOfInfectedPeople.Clone();
-                double[] IncreaseSpeedOfInfected = (double[])Data[Ntype[FileType]].Prefecture[n].IncreaseSpeedOfInfected.Clone();
+                int[] NumberOfDaysElapsedFromFirst = (int[])Data[Ntype[FileType]].Prefecture[PrefectureIndex].NumberOfDaysElapsedFromFirst.Clone();
+                int[] NumberOfInfectedPeople = (int[])Data[Ntype[FileType]].Prefecture[PrefectureIndex].NumberOfInfectedPeople.Clone();
+                double[] IncreaseSpeedOfInfected = (double[])Data[Ntype[FileType]].Prefecture[PrefectureIndex].IncreaseSpeedOfInfected.Clone();
 
                 double IncreaseSpeedOfInfected_Max = IncreaseSpeedOfInfected.Max();
                 int NumberOfInfectedPeople_Max = NumberOfInfectedPeople.Max();
@@ -1149,15 +1149,15 @@ namespace COVID_19_Analysis_Android
                 }
 
                 string State = jRealDataline[Array.IndexOf(Data[Ntype[FileType]].Header, "Country/Region")];
-                int n1 = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, State);
+                int PrefectureIndex = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, State);
                 for (int j = 0; j < Data[Ntype[FileType]].DateList.Length; j++)
                 {
-                    NumberOfInfectedPeopleDailyPre[n1, j] += int.Parse(jRealDataline[j + 4]);
+                    NumberOfInfectedPeopleDailyPre[PrefectureIndex, j] += int.Parse(jRealDataline[j + 4]);
                 }
             }
 
-            int n2 = Data[Ntype[FileType]].PrefectureName.Length - 1;
-            for (int i = 0; i < n2; i++)
+            int PrefectureCount = Data[Ntype[FileType]].PrefectureName.Length - 1;
+            for (int i = 0; i < PrefectureCount; i++)
             {
                 int[] temp = new int[NumberOfInfectedPeopleDailyPre.GetLength(1)];
                 for (int j = 0; j < NumberOfInfectedPeopleDailyPre.GetLength(1); j++)
@@ -1168,16 +1168,16 @@ namespace COVID_19_Analysis_Android
             }
             {
                 //World
-                int n3 = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, "World");
+                int WorldIndex = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, "World");
                 int[] NumberOfInfectedPeopleDailyPre2 = new int[Data[Ntype[FileType]].DateList.Length];
-                for (int i = 0; i < n2; i++)
+                for (int i = 0; i < PrefectureCount; i++)
                 {
                     for (int j = 0; j < Data[Ntype[FileType]].DateList.Length; j++)
                     {
                         NumberOfInfectedPeopleDailyPre2[j] += Data[Ntype[FileType]].Prefecture[i].NumberOfInfectedPeople[j];
                     }
                 }
-                CalcPrefectureJHU(NumberOfInfectedPeopleDailyPre2, n3);
+                CalcPrefectureJHU(NumberOfInfectedPeopleDailyPre2, WorldIndex);
             }
 
         }
@@ -1303,8 +1303,8 @@ namespace COVID_19_Analysis_Android
 
             string[] Temp_Name = new string[Data[Ntype[FileType]].Prefecture.Length];
             double[] Temp_Value = new double[Data[Ntype[FileType]].Prefecture.Length];
-            int n1 = Data[Ntype[FileType]].DateList.Length - 1;
-            int n2 = Data[Ntype[FileType]].DateList.Length - 2;
+            int LastDateIndex = Data[Ntype[FileType]].DateList.Length - 1;
+            int PreviousDateIndex = Data[Ntype[FileType]].DateList.Length - 2;
 
             Spinner spinner = FindViewById<Spinner>(Resource.Id.sortSpinner);
             Spinner spinner2 = FindViewById<Spinner>(Resource.Id.upDownSpinner);
@@ -1322,28 +1322,28 @@ namespace COVID_19_Analysis_Android
                     for (int j = 0; j < Data[Ntype[FileType]].Prefecture.Length; j++)
                     {
                         Temp_Name[j] = Data[Ntype[FileType]].Prefecture[j].Name;
-                        Temp_Value[j] = Data[Ntype[FileType]].Prefecture[j].NumberOfInfectedPeople[n1];
+                        Temp_Value[j] = Data[Ntype[FileType]].Prefecture[j].NumberOfInfectedPeople[LastDateIndex];
                     }
                     break;
                 case "感染者数増加速度":
                     for (int j = 0; j < Data[Ntype[FileType]].Prefecture.Length; j++)
                     {
                         Temp_Name[j] = Data[Ntype[FileType]].Prefecture[j].Name;
-                        Temp_Value[j] = Data[Ntype[FileType]].Prefecture[j].IncreaseSpeedOfInfectedByTotal[n1];
+                        Temp_Value[j] = Data[Ntype[FileType]].Prefecture[j].IncreaseSpeedOfInfectedByTotal[LastDateIndex];
                     }
                     break;
                 case "当日の新規感染者数":
                     for (int j = 0; j < Data[Ntype[FileType]].Prefecture.Length; j++)
                     {
                         Temp_Name[j] = Data[Ntype[FileType]].Prefecture[j].Name;
-                        Temp_Value[j] = Data[Ntype[FileType]].Prefecture[j].NumberOfInfectedPeopleDaily[n1];
+                        Temp_Value[j] = Data[Ntype[FileType]].Prefecture[j].NumberOfInfectedPeopleDaily[LastDateIndex];
                     }
                     break;
                 case "前回の新規感染者数":
                     for (int j = 0; j < Data[Ntype[FileType]].Prefecture.Length; j++)
                     {
                         Temp_Name[j] = Data[Ntype[FileType]].Prefecture[j].Name;
-                        Temp_Value[j] = Data[Ntype[FileType]].Prefecture[j].NumberOfInfectedPeopleDaily[n2];
+                        Temp_Value[j] = Data[Ntype[FileType]].Prefecture[j].NumberOfInfectedPeopleDaily[PreviousDateIndex];
                     }
                     break;
                 case "名前":
@@ -1434,8 +1434,8 @@ namespace COVID_19_Analysis_Android
                 for (int j = 0; j < PrefectureName_OutOrder.Count; j++)
                 {
                     string PrefectureName = PrefectureName_OutOrder[j];
-                    int n3 = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, PrefectureName);
-                    int Temp_Value2 = Data[Ntype[FileType]].Prefecture[n3].NumberOfInfectedPeople[n1];
+                    int PrefectureIndex = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, PrefectureName);
+                    int Temp_Value2 = Data[Ntype[FileType]].Prefecture[PrefectureIndex].NumberOfInfectedPeople[LastDateIndex];
 
                     if (Temp_Value2 < QualifyNumber)
                     {
@@ -1497,7 +1497,7 @@ namespace COVID_19_Analysis_Android
 
         private void SetTextView(string FileType)
         {
-            int n9 = Data[Ntype[FileType]].DateList.Length - 1;
+            int LastDateIndex = Data[Ntype[FileType]].DateList.Length - 1;
 
             TextView TextView_CenterDate = FindViewById<TextView>(Resource.Id.TextView_CenterDate);
             TextView TextView_InfectedTotal = FindViewById<TextView>(Resource.Id.TextView_InfectedTotal);
@@ -1530,10 +1530,10 @@ namespace COVID_19_Analysis_Android
                     break;
             }
 
-            TextView_CenterDate.Text = Data[Ntype[FileType]].DateList[n9].ToShortDateString();
+            TextView_CenterDate.Text = Data[Ntype[FileType]].DateList[LastDateIndex].ToShortDateString();
 
-            int n10 = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, PrefName);
-            TextView_InfectedTotal.Text = Data[Ntype[FileType]].Prefecture[n10].NumberOfInfectedPeople[n9].ToString() + " [人]";
+            int PrefectureIndex = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, PrefName);
+            TextView_InfectedTotal.Text = Data[Ntype[FileType]].Prefecture[PrefectureIndex].NumberOfInfectedPeople[LastDateIndex].ToString() + " [人]";
         }
 
         private string GetFileType()
@@ -1557,8 +1557,8 @@ namespace COVID_19_Analysis_Android
 
         private void OutputListView(string FileType)
         {
-            int n1 = Data[Ntype[FileType]].DateList.Length - 1;
-            int n2 = Data[Ntype[FileType]].DateList.Length - 2;
+            int LastDateIndex = Data[Ntype[FileType]].DateList.Length - 1;
+            int PreviousDateIndex = Data[Ntype[FileType]].DateList.Length - 2;
             ListView ListViewTable = FindViewById<ListView>(Resource.Id.ListViewTable);
 
 
@@ -1566,14 +1566,14 @@ namespace COVID_19_Analysis_Android
             ClearListView();
             for (int i = 0; i < Data[Ntype[FileType]].OutputOrderNumber.Length; i++)
             {
-                int n3 = Data[Ntype[FileType]].OutputOrderNumber[i];
+                int PrefectureIndex = Data[Ntype[FileType]].OutputOrderNumber[i];
                 TableItem.Add(new TableItem()
                 {
                     PrefectureName = Data[Ntype[FileType]].OutputOrder[i],
-                    InfectedTotal = Data[Ntype[FileType]].Prefecture[n3].NumberOfInfectedPeople[n1],
-                    DailyPre = Data[Ntype[FileType]].Prefecture[n3].NumberOfInfectedPeopleDaily[n2],
-                    Daily = Data[Ntype[FileType]].Prefecture[n3].NumberOfInfectedPeopleDaily[n1],
-                    InfectedSpeed = Data[Ntype[FileType]].Prefecture[n3].IncreaseSpeedOfInfectedByTotal[n1]
+                    InfectedTotal = Data[Ntype[FileType]].Prefecture[PrefectureIndex].NumberOfInfectedPeople[LastDateIndex],
+                    DailyPre = Data[Ntype[FileType]].Prefecture[PrefectureIndex].NumberOfInfectedPeopleDaily[PreviousDateIndex],
+                    Daily = Data[Ntype[FileType]].Prefecture[PrefectureIndex].NumberOfInfectedPeopleDaily[LastDateIndex],
+                    InfectedSpeed = Data[Ntype[FileType]].Prefecture[PrefectureIndex].IncreaseSpeedOfInfectedByTotal[LastDateIndex]
                 });
 
             }
