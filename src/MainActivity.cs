@@ -605,13 +605,13 @@ namespace COVID_19_Analysis_Android
             {
                 string State = Data[Ntype[FileType]].Person[i].ConsultationPrefectures;
                 DateTime FixedDate = Data[Ntype[FileType]].Person[i].FixedDate;
-                int n2 = Array.IndexOf(Data[Ntype[FileType]].DateList, FixedDate);
-                int n3 = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, State);
-                NumberOfInfectedPeopleDailyPre[n3, n2]++;
+                int DateIndex = Array.IndexOf(Data[Ntype[FileType]].DateList, FixedDate);
+                int PrefectureIndex = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, State);
+                NumberOfInfectedPeopleDailyPre[PrefectureIndex, DateIndex]++;
             }
 
-            int n1 = Data[Ntype[FileType]].PrefectureName.Length - 10;
-            for (int i = 0; i < n1; i++)
+            int PrefectureCount = Data[Ntype[FileType]].PrefectureName.Length - 10;
+            for (int i = 0; i < PrefectureCount; i++)
             {
                 int[] temp = new int[NumberOfInfectedPeopleDailyPre.GetLength(1)];
                 for (int j = 0; j < NumberOfInfectedPeopleDailyPre.GetLength(1); j++)
@@ -802,7 +802,7 @@ namespace COVID_19_Analysis_Android
                 int[] NumberOfInfectedPeopleDailyPre2 = new int[Data[Ntype[FileType]].DateList.Length];
                 for (int i = 0; i < Data[Ntype[FileType]].DateList.Length; i++)
                 {
-                    for (int k = 0; k < n1; k++)
+                    for (int k = 0; k < PrefectureCount; k++)
                     {
                         NumberOfInfectedPeopleDailyPre2[i] += Data[Ntype[FileType]].Prefecture[k].NumberOfInfectedPeopleDaily[i];
                     }
@@ -842,13 +842,13 @@ namespace COVID_19_Analysis_Android
                 int DateYear = int.Parse(DateBefore[0]);
                 DateTime Date = new DateTime(DateYear, DateMonth, DateDay);
 
-                int n2 = Array.IndexOf(Data[Ntype[FileType]].DateList, Date);
-                int n3 = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, State);
-                NumberOfInfectedPeopleDailyPre[n3, n2] = PCRCountByDate;
+                int DateIndex = Array.IndexOf(Data[Ntype[FileType]].DateList, Date);
+                int PrefectureIndex = Array.IndexOf(Data[Ntype[FileType]].PrefectureName, State);
+                NumberOfInfectedPeopleDailyPre[PrefectureIndex, DateIndex] = PCRCountByDate;
             }
 
-            int n1 = Data[Ntype[FileType]].PrefectureName.Length - 10;
-            for (int i = 0; i < n1; i++)
+            int PrefectureCount = Data[Ntype[FileType]].PrefectureName.Length - 10;
+            for (int i = 0; i < PrefectureCount; i++)
             {
                 int[] temp = new int[NumberOfInfectedPeopleDailyPre.GetLength(1)];
                 for (int j = 0; j < NumberOfInfectedPeopleDailyPre.GetLength(1); j++)
@@ -1049,8 +1049,8 @@ namespace COVID_19_Analysis_Android
                     int DateYear = int.Parse(DateBefore[0]);
                     DateTime Date = new DateTime(DateYear, DateMonth, DateDay);
 
-                    int n2 = Array.IndexOf(Data[Ntype[FileType]].DateList, Date);
-                    NumberOfInfectedPeopleDailyPre3[n2] = PCRCountByDate;
+                    int DateIndex = Array.IndexOf(Data[Ntype[FileType]].DateList, Date);
+                    NumberOfInfectedPeopleDailyPre3[DateIndex] = PCRCountByDate;
                 }
                 for (int i = 0; i < Data[Ntype[FileType]].DateList.Length; i++)
                 {
