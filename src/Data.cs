@@ -18,7 +18,7 @@ namespace COVID_19_Analysis_Android
         public string[] RealDataPart { get; set; } = new string[0];
 
         /// <summary>
-        /// 実際のデータLine分割後（Line分割した最後のデータを除いたもの）.
+        /// 2つ目のファイル（NHK の国内の日ごとのデータ）のLine分割後.
         /// </summary>
         public string[] RealDataPart2 { get; set; } = new string[0];
 
@@ -28,7 +28,7 @@ namespace COVID_19_Analysis_Android
         public string[] Header { get; set; } = new string[0];
 
         /// <summary>
-        /// 行ごとのヘッダから日付の文字を削除したもの.
+        /// 2つ目のファイル（NHK の国内の日ごとのデータ）のヘッダ.
         /// </summary>
         public string[] Header2 { get; set; } = new string[0];
 
